@@ -87,9 +87,9 @@ namespace ValidacionQuery
 
             // The copy in the application folder is the default; the copy under the user's
             // Personal folder, when present, takes precedence.
-            connectionString = "Driver={Microsoft Access Driver (*.mdb, *.accdb)}; Dbq="+AppDomain.CurrentDomain.BaseDirectory + "\\Databases\\ValidacionesQuery.mdb";
+            connectionString = "Driver={Microsoft Access Driver (*.mdb, *.accdb)}; Dbq="+System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Databases", "ValidacionesQuery.mdb");
           
-            string PersonalValidationsDatabase = Environment.GetFolderPath(Environment.SpecialFolder.Personal)+ "\\SELDAZA\\VEDatabases\\ValidacionesQuery.mdb";
+            string PersonalValidationsDatabase = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SELDAZA", "VEDatabases", "ValidacionesQuery.mdb");
             if (System.IO.File.Exists(PersonalValidationsDatabase))
             {
                 connectionString = "Driver={Microsoft Access Driver (*.mdb, *.accdb)}; Dbq=" + PersonalValidationsDatabase;

@@ -1,0 +1,42 @@
+-- Schema of the validations database that ValidaQ.ConnectionString() locates. It ships with no
+-- rows: the rules and the catalogue codes are the users' data. stubs/setup.sh builds the SQLite
+-- file ValidacionesQuery.mdb from it.
+
+-- Rules of ValidaQ.RevisarValidaciones: CONDICION is a DataTable filter expression in which {0}
+-- stands for the period; the rows that match it are reported on CAMPO_VALIDAR with MENSAJE_ERROR.
+CREATE TABLE TBL_VALIDACIONES (
+    CAMPO_VALIDAR VARCHAR(255) NOT NULL,
+    CONDICION TEXT NOT NULL,
+    MENSAJE_ERROR TEXT NOT NULL,
+    ORDEN INTEGER NOT NULL,
+    ACTIVO INTEGER NOT NULL,
+    PERIODO INTEGER NOT NULL
+);
+
+-- Catalogues of VDiag.Inicializar. The flags of TBL_DIAGPRINC are read as VDiag's queries test
+-- them: ES_DIAG_PRINCIPAL and DIAG_PERMITIDO with -1, DIAG_NO_CORRESPONDE and DIAG_POCO_PROBABLE
+-- with 1.
+CREATE TABLE TBL_DIAGPRINC (
+    CODIGO VARCHAR(10) NOT NULL,
+    ESTA_ELIMINADO INTEGER NOT NULL,
+    ASOC_FORMULARIO INTEGER NOT NULL,
+    ES_DIAG_PRINCIPAL INTEGER NOT NULL,
+    DIAG_PERMITIDO INTEGER NOT NULL,
+    DIAG_NO_CORRESPONDE INTEGER NOT NULL,
+    DIAG_POCO_PROBABLE INTEGER NOT NULL,
+    PERIODO INTEGER NOT NULL
+);
+
+CREATE TABLE TBL_CAUSAEXTERNA (
+    CODIGO VARCHAR(10) NOT NULL,
+    ESTA_ELIMINADO INTEGER NOT NULL,
+    ASOC_FORMULARIO INTEGER NOT NULL,
+    PERIODO INTEGER NOT NULL
+);
+
+CREATE TABLE TBL_DIAGNOSTICO (
+    CODIGO VARCHAR(10) NOT NULL,
+    ESTA_ELIMINADO INTEGER NOT NULL,
+    ASOC_FORMULARIO INTEGER NOT NULL,
+    PERIODO INTEGER NOT NULL
+);
