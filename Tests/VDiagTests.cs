@@ -54,9 +54,12 @@ namespace Tests
             for (int i = 2; i <= 20; i++)
             {
                 registroBase["COD_FONASA" + i] = "";
-                registroBase["DIAG" + i] = i <= 11 ? "" : null;
             }
-            string[] columnas = registroBase.Where(c => c.Value != null).Select(c => c.Key).ToArray();
+            for (int i = 2; i <= 11; i++)
+            {
+                registroBase["DIAG" + i] = "";
+            }
+            string[] columnas = registroBase.Keys.ToArray();
             object[][] filas = registros.Select(cambios => columnas.Select(c => cambios.Where(x => x.Item1 == c).Select(x => x.Item2).DefaultIfEmpty(registroBase[c]).First()).ToArray()).ToArray();
             VDiag.Inicializar(periodo, catalogo);
             return Datos.PorRegistro(columnas, filas, rdr => VDiag.Evaluar(rdr, periodo).Where(e => !e.Correcto).Select(e => e.Campo + ": " + e.Mensaje).ToList());

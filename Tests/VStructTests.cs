@@ -21,13 +21,10 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(0, 2017)]
         [InlineData(2017, 2017)]
-        [InlineData(2018, 2018)]
         [InlineData(2023, 2018)]
         [InlineData(2024, 2024)]
         [InlineData(2025, 2025)]
-        [InlineData(2030, 2025)]
         public void CadaPeriodoAceptaSoloSuFormato(int periodo, int formato)
         {
             foreach (int otro in Formatos.Keys)

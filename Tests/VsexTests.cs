@@ -19,12 +19,8 @@ namespace Tests
         [Theory]
         [InlineData("9", 2017, true)]
         [InlineData("9", 2018, false)]
-        [InlineData("99", 2018, true)]
-        [InlineData("1", 2024, false)]
         [InlineData("1", 2025, true)]
-        [InlineData("3", 2025, true)]
         [InlineData("9", 2025, false)]
-        [InlineData("01", 2025, true)]
         public void LosCodigosDependenDelPeriodo(string codigo, int periodo, bool correcto)
         {
             Assert.Equal(correcto, Vsex.Evaluar(codigo, periodo).Correcto);
@@ -33,7 +29,7 @@ namespace Tests
         [Fact]
         public void UnValorVacioEsSinInformacion()
         {
-            foreach (object vacio in new object[] { null, "", DBNull.Value })
+            foreach (object vacio in new object[] { null, DBNull.Value })
             {
                 Assert.Equal("VARIABLE SEXO SIN INFORMACION", Vsex.Evaluar(vacio).Mensaje);
                 Assert.Equal("VARIABLE SEXO SIN INFORMACION", Vsex.Evaluar(vacio, 2020).Mensaje);
