@@ -38,7 +38,7 @@ namespace Tests
                 OdbcCommand cmd = new OdbcCommand("INSERT INTO " + tabla + " (" + string.Join(", ", columnas) + ") VALUES (" + string.Join(", ", columnas.Select(c => "?")) + ")", con);
                 foreach (object valor in fila)
                 {
-                    cmd.Parameters.AddWithValue("", valor ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("", valor);
                 }
                 cmd.ExecuteNonQuery();
             }
