@@ -60,7 +60,15 @@ namespace Tests
                 registroBase["DIAG" + i] = "";
             }
             string[] columnas = registroBase.Keys.ToArray();
-            object[][] filas = registros.Select(cambios => columnas.Select(c => cambios.Where(x => x.Item1 == c).Select(x => x.Item2).DefaultIfEmpty(registroBase[c]).First()).ToArray()).ToArray();
+            object[][] filas = registros.Select(cambios =>
+            {
+                Dictionary<string, object> fila = new Dictionary<string, object>(registroBase);
+                foreach ((string campo, object valor) in cambios)
+                {
+                    fila[campo] = valor;
+                }
+                return columnas.Select(c => fila[c]).ToArray();
+            }).ToArray();
             VDiag.Inicializar(periodo, catalogo);
             return Datos.PorRegistro(columnas, filas, rdr => VDiag.Evaluar(rdr, periodo).Where(e => !e.Correcto).Select(e => e.Campo + ": " + e.Mensaje).ToList());
         }
