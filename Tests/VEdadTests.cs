@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValidacionEdad;
@@ -27,6 +28,13 @@ namespace Tests
         public void UnTipoDeEdadDesconocidoDetieneLaRevision()
         {
             Assert.All(Evaluar(new object[] { 0, 30 }, new object[] { 5, 500 }), r => Assert.Equal("TIPO_EDAD: TIPO DE EDAD NO PERMITIDO", r));
+        }
+
+        [Fact]
+        public void UnTipoOUnaEdadSinDatoSeInformaSolo()
+        {
+            List<string> res = Evaluar(new object[] { DBNull.Value, 30 }, new object[] { "", 500 }, new object[] { 1, DBNull.Value }, new object[] { 9, "" });
+            Assert.Equal(new[] { "TIPO_EDAD: TIPO DE EDAD SIN DATO", "TIPO_EDAD: TIPO DE EDAD SIN DATO", "EDAD_CANT: EDAD SIN DATO", "EDAD_CANT: EDAD SIN DATO" }, res);
         }
 
         [Fact]

@@ -45,8 +45,21 @@ namespace ValidacionEdad
         {
             List<VEdad> lstError = new List<VEdad>();
 
-            // Convert.ToInt32 throws on DBNull, so a missing value surfaces as an exception here
-            // rather than as the "SIN DATO" messages in MENSAJES.
+            // Convert.ToString turns a DBNull column into an empty string, so a missing unit or
+            // amount is reported on its own and nothing else is examined.
+            foreach (string campo in new string[] { TEDAD, CEDAD })
+            {
+                if (Convert.ToString(rdr.GetValue(rdr.GetOrdinal(campo))) == "")
+                {
+                    VEdad vEdad = new VEdad();
+                    vEdad._correcto = false;
+                    vEdad._campo = campo;
+                    vEdad._mensaje = campo == TEDAD ? MENSAJES[0] : MENSAJES[1];
+                    lstError.Add(vEdad);
+                    return lstError;
+                }
+            }
+
             int tipoEdad = Convert.ToInt32(rdr.GetValue(rdr.GetOrdinal(TEDAD)));
             int edad = Convert.ToInt32(rdr.GetValue(rdr.GetOrdinal(CEDAD)));
 
