@@ -53,13 +53,19 @@ namespace Ejemplo
                         {
                             Escribir(campoSexo, sexo.Mensaje);
                         }
-                        foreach (VEdad error in VEdad.Evaluar(rdr, periodo))
+                        List<VEdad> edad = VEdad.Evaluar(rdr, periodo);
+                        foreach (VEdad error in edad)
                         {
                             Escribir(error.Campo, error.Mensaje);
                         }
                         foreach (VRecienNacido error in VRecienNacido.Evaluar(rdr, periodo))
                         {
                             Escribir(error.Campo, error.Mensaje);
+                        }
+                        // VDiag reads the sex and age columns as numbers.
+                        if (!sexo.Correcto || edad.Count > 0)
+                        {
+                            continue;
                         }
                         foreach (VDiag error in VDiag.Evaluar(rdr, periodo))
                         {
