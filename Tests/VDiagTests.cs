@@ -127,6 +127,14 @@ namespace Tests
         }
 
         [Fact]
+        public void ElAbortoMedicoEsO04YElIntentoFallidoO07()
+        {
+            List<List<string>> res = Evaluar(2018, new[] { ("DIAG1", (object)"O041") }, new[] { ("DIAG1", (object)"O071") });
+            Assert.Equal(new[] { "DIAG1: REVISAR DIAG 1, DIAGNÓSTICO IMPOSIBLE, ABORTO MÉDICO.", "DIAG1: REVISAR CODIFICACIÓN DE DIAGNÓSTICO PRINCIPAL." }, res[0]);
+            Assert.Equal(new[] { "DIAG1: REVISAR DIAG 1, DIAGNÓSTICO ALTAMENTE IMPROBABLE, INTENTO FALLIDO DE ABORTO.", "DIAG1: REVISAR CODIFICACIÓN DE DIAGNÓSTICO PRINCIPAL." }, res[1]);
+        }
+
+        [Fact]
         public void LaEstadaLargaSoloSeRevisaAntesDe2018()
         {
             (string, object)[] registro = { ("DIAG1", "O800"), ("DIAS_ESTAD", 11) };

@@ -200,7 +200,7 @@ namespace ValidacionDiagnosticos
                 {
                     resList.Add(new VDiag(false, DIAG1, "REVISAR DIAG 1, DIAGNÓSTICO ALTAMENTE IMPROBABLE, INTENTO FALLIDO DE ABORTO."));
                 }
-                if(Regex.Matches(d1, "O07[0-9]").Count != 0)
+                if(Regex.Matches(d1, "O04[0-9]").Count != 0)
                 {
                     resList.Add(new VDiag(false, DIAG1, "REVISAR DIAG 1, DIAGNÓSTICO IMPOSIBLE, ABORTO MÉDICO."));
                 }
