@@ -120,10 +120,14 @@ namespace Tests
             List<List<string>> res = Evaluar(2018,
                 new[] { ("DIAG1", (object)"I210"), ("EDAD_CANT", (object)14) },
                 new[] { ("DIAG1", (object)"I210"), ("EDAD_CANT", (object)15) },
-                new[] { ("DIAG1", (object)"A34X"), ("TIPO_EDAD", (object)2), ("EDAD_CANT", (object)5) });
+                new[] { ("DIAG1", (object)"A34X"), ("TIPO_EDAD", (object)2), ("EDAD_CANT", (object)5) },
+                new[] { ("DIAG1", (object)"P070") },
+                new[] { ("DIAG1", (object)"P070"), ("EDAD_CANT", (object)0) });
             Assert.Equal(new[] { "DIAG1: REVISAR VARIABLE EDAD CANTIDAD O VARIABLE DIAG 1, DIAGNÓSTICO POCO PROBABLE PARA LA EDAD, ENFERMEDADES ISQUEMICAS DEL CORAZON." }, res[0]);
             Assert.Empty(res[1]);
             Assert.Equal(new[] { "DIAG1: ERROR EN LA VARIABLE DIAG1 O EN LA VARIABLE TIPO DE EDAD." }, res[2]);
+            Assert.Equal(new[] { "DIAG1: ERROR EN LA VARIABLE DIAG 1 O TIPO DE EDAD O EDAD CANTIDAD, DIAGNÓSTICO NEONATAL NO CORRESPONDE A LA EDAD." }, res[3]);
+            Assert.Empty(res[4]);
         }
 
         [Fact]

@@ -483,8 +483,8 @@ namespace ValidacionDiagnosticos
                             resList.Add(new VDiag(false, DIAG1, "REVISAR VARIABLE EDAD CANTIDAD, CODIGO POCO PROBABLE PARA EDAD CANTIDAD, EMBARAZO, PARTO, PUERPERIO."));
                         }
                     }
-                    // With te == 1 and ecant below 1, a perinatal P code is flagged.
-                    if (Regex.Matches(d1, "P[0-8][0-9][0-9X]|P9[0-6][0-9X]").Count != 0 && ecant < 1)
+                    // With te == 1 and ecant of 1 or more, a perinatal P code is flagged.
+                    if (Regex.Matches(d1, "P[0-8][0-9][0-9X]|P9[0-6][0-9X]").Count != 0 && ecant >= 1)
                     {
                         resList.Add(new VDiag(false, DIAG1, "ERROR EN LA VARIABLE DIAG 1 O TIPO DE EDAD O EDAD CANTIDAD, DIAGNÓSTICO NEONATAL NO CORRESPONDE A LA EDAD."));
                     }
