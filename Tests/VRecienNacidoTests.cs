@@ -53,8 +53,9 @@ namespace Tests
         public void UnNacidoPosteriorParcialSeReportaEnSuCondicionYSeDetiene()
         {
             string[] soloPeso = { "", "3000", "", "", "" };
-            List<string> res = Evaluar(new[] { Completo, Completo, soloPeso, Con(3, "11") });
+            List<string> res = Evaluar(new[] { Completo, Completo, soloPeso, Con(3, "11") }, new[] { Completo, Con(1, "0") });
             Assert.Equal("CONDNAC3: VERIFICAR NO SE REGISTRARON TODOS LOS DATOS DE RECIEN NACIDO(S) (RECIEN NACIDO 3)", res[0]);
+            Assert.Equal("CONDNAC2: VERIFICAR NO SE REGISTRARON TODOS LOS DATOS DE RECIEN NACIDO(S) (RECIEN NACIDO 2)", res[1]);
         }
 
         [Fact]

@@ -109,10 +109,9 @@ namespace ValidacionRN
                 {                
                     //RN2, RN3, RN4, RN5 y RN6 (Si al menos uno no está registrado, entonces deben estar todos)
                     //5 campos con datos o sin dato en los cinco
-                    bool RNdatos = (CONDNACi != "" && PESONACi != "" && SEXONACi != "" && APGRNACi != "" && ANCONACi != "");
+                    bool RNdatos = (CONDNACi != "" && (PESONACi != "" && PESONACi != "0") && SEXONACi != "" && APGRNACi != "" && ANCONACi != "");
                     // A newborn is either fully filled or fully empty. Weight "0" counts as empty,
-                    // but it also satisfies RNdatos, so a newborn with weight "0" and every other
-                    // field filled passes this check.
+                    // as for newborn 1.
                     bool RNnodatos = (CONDNACi == "" && (PESONACi == "" || PESONACi=="0") && (SEXONACi == "" && ANCONACi == "") && APGRNACi == "");
 
                     if (!(RNdatos || RNnodatos))
