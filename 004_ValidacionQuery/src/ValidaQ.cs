@@ -15,7 +15,7 @@ namespace ValidacionQuery
         public static List<string[]> RevisarValidaciones(OdbcConnection connIeeh, string tableName, string periodo)
         {
             List<string[]> Validaciones = new List<string[]>();
-            OdbcConnection conn = new OdbcConnection(ConnectionString());
+            using OdbcConnection conn = new OdbcConnection(ConnectionString());
             conn.Open();
             //recupera las querys 
             DataTable dtValidacions = new DataTable();
@@ -25,7 +25,7 @@ namespace ValidacionQuery
             // else is sent as text.
             object periodoValor = long.TryParse(periodo, out periodoNumero) ? (object)periodoNumero : (object)periodo;
             cmdExistValidations.Parameters.AddWithValue("PERIODO", periodoValor ?? DBNull.Value);
-            OdbcDataReader drListValidaciones = cmdExistValidations.ExecuteReader();
+            using OdbcDataReader drListValidaciones = cmdExistValidations.ExecuteReader();
             // The caller's connection is opened only if it arrived closed, and is closed again
             // only in that case, so its state is returned as found.
             bool connIeehCerrada = connIeeh.State == ConnectionState.Closed;
