@@ -21,5 +21,5 @@ Description=Stand-in that hands the work on to the SQLite ODBC driver
 Driver=$driver
 INI
 
-database=004_ValidacionQuery/Databases/ValidacionesQuery.mdb
-[ -f "$database" ] || sqlite3 "$database" < 004_ValidacionQuery/Databases/ValidacionesQuery.sql
+database=ValidacionQuery/Databases/ValidacionesQuery.mdb
+[ -f "$database" ] || sqlite3 "$database" < ValidacionQuery/Databases/ValidacionesQuery.sql
