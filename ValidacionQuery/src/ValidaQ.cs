@@ -23,7 +23,7 @@ namespace ValidacionQuery
             long periodoNumero;
             // A numeric period is sent as a long so it matches a numeric PERIODO column; anything
             // else is sent as text.
-            object periodoValor = long.TryParse(periodo, out periodoNumero) ? (object)periodoNumero : (object)periodo;
+            object periodoValor = long.TryParse(periodo, out periodoNumero) ? periodoNumero : periodo;
             cmdExistValidations.Parameters.AddWithValue("PERIODO", periodoValor ?? DBNull.Value);
             using OdbcDataReader drListValidaciones = cmdExistValidations.ExecuteReader();
             // The caller's connection is opened only if it arrived closed, and is closed again
