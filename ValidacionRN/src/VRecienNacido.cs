@@ -44,11 +44,11 @@ namespace ValidacionRN
             set { _mensaje = value; }
         }
         //c.constructor
-        public VRecienNacido(bool _correcto, string _campo, string _mensaje)
+        public VRecienNacido(bool correcto, string campo, string mensaje)
         {
-            this.Correcto = _correcto;
-            this.Campo = _campo;
-            this.Mensaje = _mensaje;
+            this.Correcto = correcto;
+            this.Campo = campo;
+            this.Mensaje = mensaje;
         }
         //evaluar recién nacidos
         //rdr= datos
