@@ -227,8 +227,7 @@ namespace ValidacionDiagnosticos
                     // unknown column name.
                     for(int i = 2; i <= 20; i++)
                     {
-                        string y = string.Format("COD_FONASA{0}", i);
-                        string fonasaN = Convert.ToString(getValue(rdr, y));
+                        string fonasaN = Convert.ToString(getValue(rdr, string.Format("COD_FONASA{0}", i)));
                         if (fonasaN.StartsWith("2004") && Regex.Matches(fonasaN.Replace("2004", ""), "00[356]|1[01]3").Count != 0 || fonasaN.Equals("2501009")) parto++;
                     }
                     // Runs only for the 2017 period. If any tariff counts as a delivery, the
@@ -895,8 +894,8 @@ namespace ValidacionDiagnosticos
             // value of only spaces counts as present here, and comparisons use the untrimmed text.
             for(int i = 2; i <= 11; i++)
             {
-                string y = Convert.ToString(getValue(rdr, string.Format("DIAG{0}", i)));
-                if (!y.Equals(""))
+                string diagN = Convert.ToString(getValue(rdr, string.Format("DIAG{0}", i)));
+                if (!diagN.Equals(""))
                 {
                     // The returned list holds one entry for every earlier non-empty field that was
                     // compared, including passing entries with Correcto true. For example, DIAG4
@@ -908,7 +907,7 @@ namespace ValidacionDiagnosticos
                     // and DIAG11 never trigger it. The listed codes require COND_EGR to equal 2.
                     if (periodo >= 2017 && i >= 3 && i <= 9)
                     {
-                        if(y.Equals("I461") || y.Equals("O95X") || Regex.Matches(y, "O9[67][019]").Count != 0 || Regex.Matches(y, "R95[09]").Count != 0 || Regex.Matches(y, "R96[01]").Count != 0 || Regex.Matches(y, "R9[89]X").Count != 0)
+                        if(diagN.Equals("I461") || diagN.Equals("O95X") || Regex.Matches(diagN, "O9[67][019]").Count != 0 || Regex.Matches(diagN, "R95[09]").Count != 0 || Regex.Matches(diagN, "R96[01]").Count != 0 || Regex.Matches(diagN, "R9[89]X").Count != 0)
                         {
                             if (cegr != 2)
                             {
@@ -982,23 +981,23 @@ namespace ValidacionDiagnosticos
         /// length gives ODCC. An empty value that is not in the catalogue falls through both
         /// branches and stays correct.
         /// </summary>
-        private static VDiag getOtroDiagRes(OdbcDataReader rdr, string constant)
+        private static VDiag getOtroDiagRes(OdbcDataReader rdr, string campo)
         {
             VDiag obj = new VDiag(true, "", "");
-            string val = Convert.ToString(getValue(rdr, constant)).Trim();
+            string val = Convert.ToString(getValue(rdr, campo)).Trim();
             
             if(alldiags.Select(string.Format("CODIGO = '{0}'", val.Replace("'", "''"))).Length == 0)
             {
                 if (val.Length > 0 && val.Length != 4)
                 {
                     obj.Correcto = false;
-                    obj.Campo = constant;
+                    obj.Campo = campo;
                     obj.Mensaje = VDiag.ODCC;
                 }
                 else if (val.Length == 4)
                 {
                     obj.Correcto = false;
-                    obj.Campo = constant;
+                    obj.Campo = campo;
                     obj.Mensaje = VDiag.ODMD;
                 }
             }
